@@ -715,7 +715,7 @@ namespace OSA_Module
 		}
 
 		[Intercept("[:OSA]:CURSor:SELEct")]
-		public void EnableCursorsOnDisplay(string fullText, string argText, string commandText, int cursor)
+		public void SelectCursor(string fullText, string argText, string commandText, int cursor)
 		{
 			mRemoteApp.CursorSelect(cursor - 1);
 		}
