@@ -283,10 +283,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:CHANnel:DET:SOURce?")]
 		public string GetDetectorChannelMap(int chanIndex)
 		{
-			int ch = 0;
-			ch = mRemoteApp.ChannelDT1SourceRead();
-
-			string result = "";
+			int ch = mRemoteApp.ChannelDT1SourceRead();
 
 			switch (chanIndex)
 			{
@@ -297,8 +294,7 @@ namespace OSA_Module
 					ch = mRemoteApp.ChannelDT2SourceRead();
 					break;
 			}
-			result = ch.ToString();
-			return result;
+			return ch.ToString();
 		}
 
 		[Intercept("[:OSA]:CHANnel:RANGe")]
@@ -562,16 +558,12 @@ namespace OSA_Module
 		[Intercept("[:OSA]:CWIF:SEGment:SETup?")]
 		public string GetCWAnalysisParameters(string fullText, string argText, string commandText)
 		{
-			string result = "";
-
 			int supsmo = mRemoteApp.CWSupplementalSmoothingRead();
 			int startstopmargin = mRemoteApp.StartStopMarginRead();
 			int cwthreshold = mRemoteApp.CWThresholdRead();
 			double modthreshold = mRemoteApp.CWModThresholdRead();
 
-			result = supsmo.ToString() + "," + startstopmargin.ToString() + "," + cwthreshold.ToString() + "," + modthreshold.ToString();
-
-			return result;
+			return supsmo.ToString() + "," + startstopmargin.ToString() + "," + cwthreshold.ToString() + "," + modthreshold.ToString();
 		}
 
 
@@ -598,10 +590,7 @@ namespace OSA_Module
 		public string GetCWAnalysisDataIndex(string fullText, string argText, string commandText, int chanIndex, int parameter, int index)
 		{
 			double result = mRemoteApp.GetCWNumberDataIndex(chanIndex, parameter, index);
-			string str = "";
-			str = result.ToString() + ",";
-
-			return str;
+			return result.ToString() + ",";
 		}
 
 		[Intercept("[:OSA]:CWIF:SEGment:DATA:CHAN:FILT?")]
@@ -631,8 +620,6 @@ namespace OSA_Module
 		[Intercept("[:OSA]:PULSe:SEGment:SETup?")]
 		public string GetPulseAnalysisParameters(string fullText, string argText, string commandText)
 		{
-			string result = "";
-
 			int smoothing = mRemoteApp.PulseSmoothingRead();
 			int ringset = mRemoteApp.PulseRingSettingRead();
 			double sensitivity = mRemoteApp.PulseSensitivityRead();
@@ -642,9 +629,7 @@ namespace OSA_Module
 			double astop = mRemoteApp.PulseRefAmpStop();
 			int risefall = mRemoteApp.PulseRiseFallRead();
 
-			result = smoothing.ToString() + "," + ringset.ToString() + "," + sensitivity.ToString() + "," + fstart.ToString() + "," + fstop.ToString() + "," + astart.ToString() + "," + astop.ToString() + "," + risefall.ToString();
-
-			return result;
+			return smoothing.ToString() + "," + ringset.ToString() + "," + sensitivity.ToString() + "," + fstart.ToString() + "," + fstop.ToString() + "," + astart.ToString() + "," + astop.ToString() + "," + risefall.ToString();
 		}
 
 
@@ -671,10 +656,7 @@ namespace OSA_Module
 		public string GetPulseAnalysisDataIndex(string fullText, string argText, string commandText, int chanIndex, int parameter, int index)
 		{
 			double result = mRemoteApp.GetPulseNumberDataIndex(chanIndex, parameter, index);
-			string str = "";
-			str = result.ToString() + ",";
-
-			return str;
+			return result.ToString() + ",";
 		}
 
 		[Intercept("[:OSA]:PULSe:SEGment:DATA:CHAN:FILT?")]
