@@ -26,8 +26,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:PING:ECHO?")]
 		public string GetPingEcho(string fullText)
 		{
-			string result = mRemoteApp.PingEcho(fullText);
-			return result;
+			return mRemoteApp.PingEcho(fullText);
 		}
 
 		[Intercept("[:OSA]:PING")]
@@ -59,8 +58,7 @@ namespace OSA_Module
 		[Intercept("*IDN?")]
 		public string GetIDN()
 		{
-			string result = mRemoteApp.IDNReply();
-			return result;
+			return mRemoteApp.IDNReply();
 		}
 		#endregion
 		#region ACQ
@@ -90,8 +88,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:ACQuisition:STATe?")]
 		public string GetAcqState()
 		{
-			string result = mRemoteApp.RunningStatus();
-			return result;
+			return mRemoteApp.RunningStatus();
 		}
 
 		[Intercept("[:OSA]:ACQuisition:MODE")]
@@ -135,9 +132,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:ACQuisition:MODE?")]
 		public string GetAcqMode()
 		{
-			string mode = mRemoteApp.ModeRead();
-
-			return mode;
+			return mRemoteApp.ModeRead();
 		}
 
 		[Intercept("[:OSA]:ACQuisition:MEASurement")]
@@ -179,9 +174,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:ACQuisition:MEAS?")]
 		public string GetAcqMeasurement()
 		{
-			string meas = mRemoteApp.MeasurementRead();
-
-			return meas;
+			return mRemoteApp.MeasurementRead();
 		}
 		#endregion
 		#region DISPlay
@@ -374,9 +367,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:TRIGger:STATe:AUTO?")]
 		public string GetTriggerState()
 		{
-			string state = mRemoteApp.TriggerModeRead();
-
-			return state;
+			return mRemoteApp.TriggerModeRead();
 		}
 
 		[Intercept("[:OSA]:TRIGger:SOURce")]
@@ -389,9 +380,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:TRIGger:SOURce?")]
 		public string GetTriggerSource()
 		{
-			string src = mRemoteApp.TriggerSourceRead();
-
-			return src;
+			return mRemoteApp.TriggerSourceRead();
 		}
 
 		[Intercept("[:OSA]:TRIGger:LEVel")]
@@ -437,9 +426,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:TRIGger:POLarity?")]
 		public string GetTriggerPolarity()
 		{
-			string pol = mRemoteApp.TriggerPolarityRead();
-
-			return pol;
+			return mRemoteApp.TriggerPolarityRead();
 		}
 
 		[Intercept("[:OSA]:TRIGger:HOLDoff")]
@@ -517,9 +504,7 @@ namespace OSA_Module
 		[Intercept("[:OSA]:CWIF:STATe?")]
 		public string GetCWIFState()
 		{
-			string result = mRemoteApp.CWIFSubsamplingStateRead();
-
-			return result;
+			return mRemoteApp.CWIFSubsamplingStateRead();
 		}
 
 		[Intercept("[:OSA]:CWIF:AVGS")]
@@ -719,17 +704,13 @@ namespace OSA_Module
 		[Intercept("[:OSA]:STATus:ERRor?")]
 		public string GetErrorStatus(string fullText)
 		{
-			string result = mRemoteApp.CheckErrorStatus();
-
-			return result;
+			return mRemoteApp.CheckErrorStatus();
 		}
 
 		[Intercept("[:OSA]:STATus:MESSages?")]
 		public string GetStatusMessages(string fullText)
 		{
-			string result = mRemoteApp.CheckStatus();
-
-			return result;
+			return mRemoteApp.CheckStatus();
 		}
 		#endregion
 
@@ -739,9 +720,7 @@ namespace OSA_Module
 		[Intercept("*OPC?")]
 		public string GetOPC(string fullText)
 		{
-			string result = mRemoteApp.CheckOpComplete().ToString();
-
-			return result;
+			return mRemoteApp.CheckOpComplete().ToString();
 		}
 
 		[Intercept("[:OSA]:STATus:ERRor:CLEAr")]
